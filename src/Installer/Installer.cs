@@ -32,6 +32,7 @@ namespace Installer
             this.BeforeInstall += MyInstaller_BeforeUninstall;
             this.AfterInstall += MyInstaller_AfterInstall;
             this.AfterUninstall += MyInstaller_AfterUninstall;
+            this.Committed += MyInstaller_Committed;
         }
 
         protected override void Dispose(bool disposing)

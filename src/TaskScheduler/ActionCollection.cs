@@ -39,6 +39,20 @@ namespace TaskScheduler
     }
     #endregion 
 
+    #region interface IAction
+    /// <summary>
+    /// Base of every action; nothing is called on it, so no member is declared.
+    /// </summary>
+    [ComVisible(true)]
+    [ComImport]
+    [InterfaceType(ComInterfaceType.InterfaceIsDual)]
+    [TypeLibType(4160)]
+    [Guid("BAE54997-48B1-4CBE-9965-D6BE263EBEA4")]
+    public interface IAction
+    {
+    }
+    #endregion
+
     #region interface IActionCollection
     /// <summary>
     /// COM binding for the collection of a task's actions; only Create is declared, and its DispId

@@ -8,6 +8,18 @@ namespace TaskScheduler
 {
     #region COM API Imports
 
+    #region enum _TASK_TRIGGER_TYPE2
+
+    /// <summary>
+    /// Trigger kinds of the Task Scheduler 2.0 API; only Logon is used here.
+    /// </summary>
+    [ComVisible(false)]
+    public enum _TASK_TRIGGER_TYPE2
+    {
+        TASK_TRIGGER_LOGON = 9
+    }
+    #endregion
+
     #region interface ITriggerCollection
     /// <summary>
     /// Trigger collection of a task definition; Create adds a trigger of the given type already
