@@ -10,6 +10,7 @@ namespace TaskScheduler
     /// ITaskService under the name of its COM class, so "new TaskScheduler()" creates the
     /// Task Scheduler object.
     /// </summary>
+    [ComVisible(true)]
     [ComImport]
     [Guid("2FABA4C7-4DA9-4013-9697-20CC3FD40F85")]
     [CoClass(typeof(TaskSchedulerClass))]
