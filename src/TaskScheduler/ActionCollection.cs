@@ -60,7 +60,7 @@ namespace TaskScheduler
     /// </summary>
     [ComVisible(true)]
     [ComImport]
-    [InterfaceType(ComInterfaceType.InterfaceIsDual)]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [TypeLibType(4160)]
     [Guid("02820E19-7B98-4ED2-B2E8-FDCCCEFF619B")]
     [DefaultMember("Item")]
@@ -87,7 +87,7 @@ namespace TaskScheduler
     /// </summary>
     [ComVisible(true)]
     [ComImport]
-    [InterfaceType(ComInterfaceType.InterfaceIsDual)]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [TypeLibType(4160)]
     [Guid("4C3D624D-FD6B-49A3-B9B7-09CB3CD3F047")]
     public interface IExecAction : IAction

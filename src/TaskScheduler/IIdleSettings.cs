@@ -12,7 +12,7 @@ namespace TaskScheduler
     /// </summary>
     [ComVisible(true)]
     [ComImport]
-    [InterfaceType(ComInterfaceType.InterfaceIsDual)]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [Guid("84594461-0053-4342-A8FD-088FABF11F32")]
     [TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     public interface IIdleSettings

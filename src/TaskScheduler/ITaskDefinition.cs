@@ -12,7 +12,7 @@ namespace TaskScheduler
     /// </summary>
     [ComVisible(true)]
     [ComImport]
-    [InterfaceType(ComInterfaceType.InterfaceIsDual)]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [Guid("F5BC8FC5-536D-4F77-B852-FBC1356FDEB6")]
     [TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     public interface ITaskDefinition

@@ -54,7 +54,7 @@ namespace TaskScheduler
     /// </summary>
     [ComVisible(true)]
     [ComImport]
-    [InterfaceType(ComInterfaceType.InterfaceIsDual)]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [Guid("8CFAC062-A080-4C15-9A88-AA7C2AF80DFC")]
     [TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     public interface ITaskFolder

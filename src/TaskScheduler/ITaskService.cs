@@ -12,7 +12,7 @@ namespace TaskScheduler
     /// </summary>
     [ComVisible(true)]
     [ComImport]
-    [InterfaceType(ComInterfaceType.InterfaceIsDual)]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [Guid("2FABA4C7-4DA9-4013-9697-20CC3FD40F85")]
     [TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     [DefaultMember("TargetServer")]

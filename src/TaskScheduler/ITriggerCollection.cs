@@ -27,7 +27,7 @@ namespace TaskScheduler
     /// </summary>
     [ComVisible(true)]
     [ComImport]
-    [InterfaceType(ComInterfaceType.InterfaceIsDual)]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [TypeLibType(4160)]
     [Guid("85DF5081-1B24-4F32-878A-D9D14DF4CB77")]
     [DefaultMember("Item")]
