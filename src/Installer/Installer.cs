@@ -174,7 +174,7 @@ namespace Installer
         }
         /// <summary>
         /// Kills the loader first, then the main program, one process at a time, rechecking by name
-        /// until none remain. Any exception, such as access denied, ends both loops silently.
+        /// until none remain. Any exception, such as access denied, ends that loop silently.
         /// </summary>
         void MyInstaller_BeforeUninstall(Object sender, InstallEventArgs e)
         {
@@ -190,8 +190,13 @@ namespace Installer
                     // Gives the killed process time to exit before the name is queried again.
                     Thread.Sleep(500);
                 }
-
-                taskName = "BriveriaSwitcher";
+            }
+            catch (Exception)
+            {
+            }
+            try
+            {
+                var taskName = "BriveriaSwitcher";
                 while (true)
                 {
                     var processes = Process.GetProcessesByName(taskName);
