@@ -46,7 +46,7 @@ namespace TaskScheduler
     [ComVisible(true)]
     [ComImport]
     [InterfaceType(ComInterfaceType.InterfaceIsDual)]
-    [TypeLibType(4160)]
+    [TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     [Guid("BAE54997-48B1-4CBE-9965-D6BE263EBEA4")]
     public interface IAction
     {
@@ -61,7 +61,7 @@ namespace TaskScheduler
     [ComVisible(true)]
     [ComImport]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    [TypeLibType(4160)]
+    [TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     [Guid("02820E19-7B98-4ED2-B2E8-FDCCCEFF619B")]
     [DefaultMember("Item")]
     public interface IActionCollection : IEnumerable
@@ -88,7 +88,7 @@ namespace TaskScheduler
     [ComVisible(true)]
     [ComImport]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    [TypeLibType(4160)]
+    [TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     [Guid("4C3D624D-FD6B-49A3-B9B7-09CB3CD3F047")]
     public interface IExecAction : IAction
     {

@@ -28,7 +28,7 @@ namespace TaskScheduler
     [ComVisible(true)]
     [ComImport]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    [TypeLibType(4160)]
+    [TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     [Guid("85DF5081-1B24-4F32-878A-D9D14DF4CB77")]
     [DefaultMember("Item")]
     public interface ITriggerCollection : IEnumerable
