@@ -164,13 +164,13 @@ namespace Installer
         private void MyInstaller_AfterUninstall(Object sender, InstallEventArgs e)
         {
             // Must match the name used when the task was created after install.
-            var guid = $"Trio OS Switcher";
-            var ret = DeleteTask(guid);
+            var taskName = "Trio OS Switcher";
+            DeleteTask(taskName);
         }
         private void MyInstaller_AfterInstall(Object sender, InstallEventArgs e)
         {
-            var guid = $"Trio OS Switcher";
-            var ret = CreateTaskUnderRootFolder(guid);
+            var taskName = "Trio OS Switcher";
+            CreateTaskUnderRootFolder(taskName);
         }
         /// <summary>
         /// Kills the loader first, then the main program, one process at a time, rechecking by name
@@ -180,10 +180,10 @@ namespace Installer
         {
             try
             {
-                var taskName = "BriveriaSwitcherLoader";
+                var processName = "BriveriaSwitcherLoader";
                 while (true)
                 {
-                    var processes = Process.GetProcessesByName(taskName);
+                    var processes = Process.GetProcessesByName(processName);
                     if (processes.Length <= 0)
                         break;
                     processes[0].Kill();
@@ -196,10 +196,10 @@ namespace Installer
             }
             try
             {
-                var taskName = "BriveriaSwitcher";
+                var processName = "BriveriaSwitcher";
                 while (true)
                 {
-                    var processes = Process.GetProcessesByName(taskName);
+                    var processes = Process.GetProcessesByName(processName);
                     if (processes.Length <= 0)
                         break;
                     processes[0].Kill();
