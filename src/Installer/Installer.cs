@@ -117,7 +117,7 @@ namespace Installer
 
             td.Settings.Enabled = true;
             td.Settings.Hidden = false;
-            // Version 3 in the enum order below, the Task Scheduler 2.1 schema.
+            // Value 3 of _TASK_COMPATIBILITY, the Task Scheduler 2.1 schema.
             td.Settings.Compatibility = TaskScheduler._TASK_COMPATIBILITY.TASK_COMPATIBILITY_V2_1;
             td.Settings.MultipleInstances = TaskScheduler._TASK_INSTANCES_POLICY.TASK_INSTANCES_PARALLEL;
             // Task priority runs 0 (highest) to 10 (lowest), so this asks for the lowest.
@@ -143,8 +143,7 @@ namespace Installer
 
                 
             TaskScheduler.IActionCollection ac = td.Actions;
-            TaskScheduler._TASK_ACTION_TYPE at = TaskScheduler._TASK_ACTION_TYPE.TASK_ACTION_EXEC;
-            TaskScheduler.IAction action = ac.Create(at);
+            TaskScheduler.IAction action = ac.Create(TaskScheduler._TASK_ACTION_TYPE.TASK_ACTION_EXEC);
             TaskScheduler.IExecAction ea = action as TaskScheduler.IExecAction;
             // Plain concatenation, so the registry value must end with a backslash; a null path
             // gives just the file name.
